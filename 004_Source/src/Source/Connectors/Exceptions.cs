@@ -1,0 +1,21 @@
+using System;
+
+namespace Wexclipper.Connectors
+{
+    public class NoDataException : Exception
+    {
+        // c'tor
+        public NoDataException()
+        {
+        }
+    }
+
+
+    public class ServerErrorException : Exception
+    {
+        public ServerErrorException(string message)
+            : base(message)
+        {
+        }
+    }
+}
