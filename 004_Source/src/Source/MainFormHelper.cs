@@ -24,6 +24,8 @@ namespace Wexclipper
 
         public static bool Downloading;
 
+        public static bool Exiting;
+
 
         public static void Init(MainForm form)
         {
@@ -90,6 +92,7 @@ namespace Wexclipper
 
         public static void Exit()
         {
+            Exiting = true;
             Application.Exit();
         }
 
@@ -328,7 +331,7 @@ namespace Wexclipper
             try
             {
                 string language = "en";
-                if (Settings.Instance.Language == Classes.Language.German)
+                if (Settings.Instance.Language == UILanguage.German)
                 {
                     language = "de";
                 }

@@ -18,4 +18,15 @@ namespace Wexclipper.Connectors
         {
         }
     }
+
+
+    public class FileNotAccessibleException : Exception
+    {
+        public readonly string FileName;
+
+        public FileNotAccessibleException(string fileName)
+        {
+            FileName = fileName;
+        }
+    }
 }

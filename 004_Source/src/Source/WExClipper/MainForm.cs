@@ -92,6 +92,10 @@ namespace Wexclipper
 
         protected override void OnClosing(CancelEventArgs e)
         {
+            if (MainFormHelper.Exiting)
+            {
+                return;
+            }
             e.Cancel = true;
             MainFormHelper.MinimizeToTray(Settings.Instance.ShowBalloonsIfMinimized);
         }

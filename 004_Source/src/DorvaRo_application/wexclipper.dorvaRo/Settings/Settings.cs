@@ -26,9 +26,9 @@ namespace Wexclipper
         #region Loading and Saving
         private Settings()
         {
-            Language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "de" ? UILanguage.Deutsch : UILanguage.English;
+            Language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "de" ? UILanguage.German : UILanguage.English;
             Pw = "";
-            if (Language == UILanguage.Deutsch)
+            if (Language == UILanguage.German)
                 WebClipboardName = "webzwischenablage_";
             else
                 WebClipboardName = "webclipboard_";

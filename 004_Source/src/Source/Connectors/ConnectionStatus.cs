@@ -1,0 +1,9 @@
+namespace Wexclipper.Connectors
+{
+    public enum ConnectionStatus
+    {
+        OK,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,8 @@
+namespace Wexclipper
+{
+    enum UILanguage
+    {
+        English,
+        German
+    }
+}
