@@ -66,7 +66,7 @@ namespace Wexclipper
         {
             IDataObject d = Clipboard.GetDataObject();
 
-            string[] supportedFormats = d.GetFormats(true);
+            string[] supportedFormats = d == null ? new string[0] : d.GetFormats(true);
 
             ClipboardDataPackage result = new ClipboardDataPackage();
 
@@ -249,7 +249,7 @@ namespace Wexclipper
         private static void AddOrReplaceData(string format, object data)
         {
             DataObject d = (DataObject)Clipboard.GetDataObject();
-            string[] formats = d.GetFormats(true);
+            string[] formats = d == null ? new string[0] : d.GetFormats(true);
 
             DataObject dataObject = new DataObject();
             foreach (string f in formats)

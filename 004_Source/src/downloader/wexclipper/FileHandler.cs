@@ -119,7 +119,7 @@ namespace Wexclipper.Connectors
                     string dirpath = "";
                     if (Directory.Exists(path))
                     {
-                        dirpath = path.Split('\\')[path.Split('\\').Length - 1];
+                        dirpath = path.Split(Path.DirectorySeparatorChar)[path.Split(Path.DirectorySeparatorChar).Length - 1];
                     }
                     zip.AddItem(path,dirpath);
                 }

@@ -1,0 +1,138 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Wexclipper.Connectors;
+using Xunit;
+
+namespace Wexclipper.Tests
+{
+    /// <summary>
+    /// The program as Program.Main joins it (settings, connector, MainForm, MainFormHelper), running its
+    /// message loop on a UI thread of its own, against the stand-in web clipboard service from stubs/.
+    /// </summary>
+    public class ProgramFixture : IDisposable
+    {
+        public const int MaxPartBytes = 100000;
+
+        internal MainForm Form;
+        internal readonly string ServiceUri;
+        private readonly Process service;
+
+        public ProgramFixture()
+        {
+            int port = FreePort();
+            ServiceUri = "http://127.0.0.1:" + port + "/";
+            service = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(RepoRoot(), "stubs", "webclipboard.py") +
+                                                                   "\" --port " + port + " --max-part-bytes " + MaxPartBytes) { UseShellExecute = false });
+            WaitForPort(port);
+            Logger.UseLogging = true;
+
+            ManualResetEvent loaded = new ManualResetEvent(false);
+            Thread ui = new Thread(() =>
+            {
+                Settings.Load();
+                ConnectorContainer.Connector = new WebConnector();
+                ConnectorContainer.Connector.SetConnectionUri(new Uri(ServiceUri));
+                Form = new MainForm();
+                MainFormHelper.Init(Form);
+                Form.Load += (s, e) => loaded.Set();
+                Application.Run(Form);
+            });
+            ui.IsBackground = true;
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            loaded.WaitOne();
+        }
+
+        /// <summary>Runs the action on the program's UI thread.</summary>
+        public void Ui(Action action)
+        {
+            Form.Invoke(action);
+        }
+
+        public T Ui<T>(Func<T> func)
+        {
+            return (T)Form.Invoke(func);
+        }
+
+        /// <summary>A private member of the main form, such as a control or a menu item.</summary>
+        public T Get<T>(string field)
+        {
+            return (T)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        }
+
+        /// <summary>Lets the UI thread's message loop run for a while (timers, posted work).</summary>
+        public void Pump(int milliseconds)
+        {
+            Thread.Sleep(milliseconds);
+            Ui(() => Application.DoEvents());
+        }
+
+        /// <summary>The service's own answer to a GET, e.g. "preview?wcn=...&amp;pw=".</summary>
+        public string Service(string request)
+        {
+            using (WebClient client = new WebClient())
+            {
+                return client.DownloadString(ServiceUri + request);
+            }
+        }
+
+        public static string LogText()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "wexclipper.log");
+            return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
+
+        public static string RepoRoot()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            return dir;
+        }
+
+        public static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static void WaitForPort(int port)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", port))
+                    {
+                        return;
+                    }
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            service.Kill();
+        }
+    }
+
+    [CollectionDefinition("Program")]
+    public class ProgramCollection : ICollectionFixture<ProgramFixture>
+    {
+    }
+}
