@@ -28,7 +28,8 @@ namespace Wexclipper.Tests
             int port = FreePort();
             ServiceUri = "http://127.0.0.1:" + port + "/";
             service = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(RepoRoot(), "stubs", "webclipboard.py") +
-                                                                   "\" --port " + port + " --max-part-bytes " + MaxPartBytes) { UseShellExecute = false });
+                                                                   "\" --port " + port + " --max-part-bytes " + MaxPartBytes) { UseShellExecute = false, RedirectStandardError = true });
+            service.BeginErrorReadLine();
             WaitForPort(port);
             Logger.UseLogging = true;
 
@@ -39,6 +40,7 @@ namespace Wexclipper.Tests
                 ConnectorContainer.Connector = new WebConnector();
                 ConnectorContainer.Connector.SetConnectionUri(new Uri(ServiceUri));
                 Form = new MainForm();
+                typeof(Program).GetField("form", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Form);
                 MainFormHelper.Init(Form);
                 Form.Load += (s, e) => loaded.Set();
                 Application.Run(Form);
@@ -47,6 +49,17 @@ namespace Wexclipper.Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             loaded.WaitOne();
+            Ui(() => MainFormHelper.RestoreFromTray());
+        }
+
+        /// <summary>Types the name and password of a web clipboard of the test's own into the settings.</summary>
+        public void UseWebClipboard(string name, string pw = "")
+        {
+            Ui(() =>
+            {
+                Get<TextBox>("webClipboardTextBox").Text = name;
+                Get<TextBox>("textBoxPw").Text = pw;
+            });
         }
 
         /// <summary>Runs the action on the program's UI thread.</summary>
@@ -86,6 +99,17 @@ namespace Wexclipper.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "wexclipper.log");
             return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
+
+        /// <summary>A file just over the client's 5 MiB limit.</summary>
+        public static string CreateLargeFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "wexclipper_test_large.bin");
+            using (FileStream fs = File.Create(file))
+            {
+                fs.SetLength(5242881);
+            }
+            return file;
         }
 
         public static string RepoRoot()

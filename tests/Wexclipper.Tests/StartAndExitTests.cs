@@ -74,26 +74,23 @@ namespace Wexclipper.Tests
         public bool Exit()
         {
             Form.BeginInvoke(new Action(MainFormHelper.Exit));
-            return main.Join(10000);
+            bool ended = main.Join(10000);
+            // lets the finalizer close the named mutex, as the end of a process would
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            return ended;
         }
     }
 
     public class StartAndExitTests
     {
-        /// <summary>Starts the program in a domain of its own, which is unloaded afterwards with the named mutex.</summary>
+        /// <summary>Starts the program in an application domain of its own.</summary>
         private static void RunProgram(Action<ProgramRunner> test)
         {
             AppDomain domain = AppDomain.CreateDomain("wexclipper", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                ProgramRunner runner = (ProgramRunner)domain.CreateInstanceAndUnwrap(typeof(ProgramRunner).Assembly.FullName, typeof(ProgramRunner).FullName);
-                runner.Start("-log");
-                test(runner);
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            ProgramRunner runner = (ProgramRunner)domain.CreateInstanceAndUnwrap(typeof(ProgramRunner).Assembly.FullName, typeof(ProgramRunner).FullName);
+            runner.Start("-log");
+            test(runner);
         }
 
         [Fact]
