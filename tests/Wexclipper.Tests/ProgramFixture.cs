@@ -151,6 +151,12 @@ namespace Wexclipper.Tests
 
         public void Dispose()
         {
+            // Mono's NotifyIcon does not join the form's components: it is disposed here, before the domain ends
+            Ui(() =>
+            {
+                Get<NotifyIcon>("notifyIcon").Dispose();
+                Form.Dispose();
+            });
             service.Kill();
         }
     }

@@ -82,11 +82,21 @@ namespace Wexclipper.Tests
         }
     }
 
+    [Collection("Program")]
     public class StartAndExitTests
     {
-        /// <summary>Starts the program in an application domain of its own.</summary>
-        private static void RunProgram(Action<ProgramRunner> test)
+        private readonly ProgramFixture fx;
+
+        public StartAndExitTests(ProgramFixture fixture)
         {
+            fx = fixture;
+        }
+
+        /// <summary>Starts the program in an application domain of its own.</summary>
+        private void RunProgram(Action<ProgramRunner> test)
+        {
+            // the program reads the clipboard as it starts: the fixture's program owns it, with plain text
+            fx.Ui(() => Clipboard.SetText("clipboard at start"));
             AppDomain domain = AppDomain.CreateDomain("wexclipper", null, AppDomain.CurrentDomain.SetupInformation);
             ProgramRunner runner = (ProgramRunner)domain.CreateInstanceAndUnwrap(typeof(ProgramRunner).Assembly.FullName, typeof(ProgramRunner).FullName);
             runner.Start("-log");

@@ -130,6 +130,11 @@ namespace Wexclipper
 
         private void MainForm_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again when the window's handle is recreated (ShowInTaskbar)
+            if (FormLoaded)
+            {
+                return;
+            }
             this.comboBoxLang.Items.Add(new ComboBoxItem<UILanguage>("English/Englisch (en)", UILanguage.English));
             this.comboBoxLang.Items.Add(new ComboBoxItem<UILanguage>("Deutsch/German (de)", UILanguage.German));
 
