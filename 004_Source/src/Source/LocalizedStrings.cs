@@ -40,12 +40,12 @@ namespace Wexclipper
             t.AddRow("buttonCheckForUpdates", "Check for &updates...", "Nach &Updates suchen...");
             t.AddRow("buttonExit", "E&xit", "&Beenden");
             t.AddRow("tabPage1", "Basic Settings", "Grundeinstellungen");
-            t.AddRow("tabPage2", "Advanced Settings", "Erweiterte Einstellungen");
-            t.AddRow("labelClipboardName", "Common web-clipboard name:", "Gemeinsamer Name der Web-Zwischenablage:");
+            t.AddRow("tabPage2", "Advanced Settings", "Erweitert");
+            t.AddRow("labelClipboardName", "Common web-clipboard name:", "Name der Web-Zwischenablage:");
             t.AddRow("labelUsername", "Username:", "Benutzername:");
             t.AddRow("labelPw", "Password (recommended):", "Passwort (empfohlen):");
             t.AddRow("labelSetLang", "Choose your language:", "Sprache wählen:");
-            t.AddRow("checkBoxAutostart", "Autostart when Windows starts", "Beim Start von Windows automatisch starten");
+            t.AddRow("checkBoxAutostart", "Autostart when Windows starts", "Mit Windows starten");
             t.AddRow("checkBoxMoreData", "Upload special data", "Spezielle Daten hochladen");
             t.AddRow("labelMoreDataExplanation", "Also uploads and downloads the other formats of the clipboard, beyond text, rich text, HTML, images and files.",
                 "Lädt auch die anderen Formate der Zwischenablage hoch und herunter, über Text, Rich Text, HTML, Bilder und Dateien hinaus.");
