@@ -62,9 +62,11 @@ namespace Wexclipper
             {
                 content += "\0files\0" + string.Join("\n", Clipboard.GetFileDropList().AsStringArray());
             }
-            if (Clipboard.ContainsImage())
+            // Mono may report an image that it then can't read: GetImage gives null
+            Image image = Clipboard.ContainsImage() ? Clipboard.GetImage() : null;
+            if (image != null)
             {
-                using (Image image = Clipboard.GetImage())
+                using (image)
                 using (MemoryStream ms = new MemoryStream())
                 {
                     image.Save(ms, ImageFormat.Png);
