@@ -31,6 +31,7 @@ namespace Wexclipper.Tests
         public void Start(params string[] args)
         {
             main = new Thread(() => Main(args));
+            main.IsBackground = true;
             main.SetApartmentState(ApartmentState.STA);
             main.Start();
             FieldInfo loaded = typeof(MainForm).GetField("FormLoaded", BindingFlags.NonPublic | BindingFlags.Instance);
