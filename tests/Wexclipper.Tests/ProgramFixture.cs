@@ -86,6 +86,16 @@ namespace Wexclipper.Tests
             Ui(() => Application.DoEvents());
         }
 
+        /// <summary>Waits up to five seconds for the condition, which is checked while the program runs on.</summary>
+        public bool Eventually(Func<bool> condition)
+        {
+            for (int i = 0; i < 50 && !condition(); i++)
+            {
+                Pump(100);
+            }
+            return condition();
+        }
+
         /// <summary>The service's own answer to a GET, e.g. "preview?wcn=...&amp;pw=".</summary>
         public string Service(string request)
         {

@@ -139,13 +139,12 @@ namespace Wexclipper.Tests
             try
             {
                 fx.Ui(() => Clipboard.SetText("uploaded by itself"));
-                fx.Pump(1500);
+                Assert.True(fx.Eventually(() => Preview("auto_upload").Contains("txt:" + Base64("uploaded by itself"))));
             }
             finally
             {
                 fx.Ui(() => fx.Get<CheckBox>("checkBoxAutoUpload").Checked = false);
             }
-            Assert.Contains("txt:" + Base64("uploaded by itself"), Preview("auto_upload"));
         }
 
         [Fact]
@@ -162,11 +161,10 @@ namespace Wexclipper.Tests
             KeyEventArgs download = new KeyEventArgs(Keys.Control | Settings.Instance.DownloadKey);
             fx.Ui(() => GlobalKeyEventHandler.GlobalKeyPressed(null, upload));
             fx.Ui(() => GlobalKeyEventHandler.GlobalKeyPressed(null, download));
-            fx.Pump(1000);
 
             Assert.True(upload.Handled);
             Assert.False(download.Handled);
-            Assert.Contains("txt:" + Base64("uploaded by key"), Preview("shortcut_keys"));
+            Assert.True(fx.Eventually(() => Preview("shortcut_keys").Contains("txt:" + Base64("uploaded by key"))));
 
             ConnectorContainer.Connector.PostData(new ClipboardDataPackage { Text = "downloaded by key" }, "shortcut_keys", "");
             fx.Ui(() => GlobalKeyEventHandler.GlobalKeyPressed(null, new KeyEventArgs(Keys.Control | Settings.Instance.DownloadKey)));
@@ -176,9 +174,8 @@ namespace Wexclipper.Tests
             fx.Ui(() => fx.Get<CheckBox>("checkBoxEnableDownloadShortcutKey").CheckState = CheckState.Checked);
             download = new KeyEventArgs(Keys.Control | Settings.Instance.DownloadKey);
             fx.Ui(() => GlobalKeyEventHandler.GlobalKeyPressed(null, download));
-            fx.Pump(1000);
             Assert.False(download.Handled);
-            Assert.Equal("downloaded by key", fx.Ui(() => Clipboard.GetText()));
+            Assert.True(fx.Eventually(() => fx.Ui(() => Clipboard.GetText()) == "downloaded by key"));
         }
 
         [Fact]
@@ -197,8 +194,7 @@ namespace Wexclipper.Tests
             Assert.Equal("nodata", Preview("bandy_key"));
 
             fx.Ui(() => GlobalKeyEventHandler.GlobalKeyReleased(null, new KeyEventArgs(Keys.Control | Settings.Instance.BandyKey)));
-            fx.Pump(1000);
-            Assert.Contains("txt:" + Base64("copied with the bandy key"), Preview("bandy_key"));
+            Assert.True(fx.Eventually(() => Preview("bandy_key").Contains("txt:" + Base64("copied with the bandy key"))));
         }
     }
 }
