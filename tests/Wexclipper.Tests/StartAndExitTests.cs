@@ -125,6 +125,7 @@ namespace Wexclipper.Tests
                 Assert.False(runner.OpenAndCloseWindow());
                 Assert.True(File.Exists(tempFile));
                 Assert.True(runner.Exit());
+                Assert.False(runner.IsTrayIconShown());
                 Assert.False(File.Exists(tempFile));
             });
         }

@@ -94,6 +94,7 @@ namespace Wexclipper
         {
             if (MainFormHelper.Exiting)
             {
+                this.notifyIcon.Visible = false;
                 return;
             }
             e.Cancel = true;
