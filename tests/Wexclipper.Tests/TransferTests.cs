@@ -138,6 +138,11 @@ namespace Wexclipper.Tests
             fx.Ui(() => fx.Get<CheckBox>("checkBoxAutoUpload").Checked = true);
             try
             {
+                ConnectorContainer.Connector.PostData(new ClipboardDataPackage { Text = "from machine two", Username = "bob" }, "auto_upload", "");
+                fx.Ui(() => fx.Get<Button>("buttonDownloadNow").PerformClick());
+                fx.Pump(1500);
+                Assert.Contains("username:bob", Preview("auto_upload"));
+
                 fx.Ui(() => Clipboard.SetText("uploaded by itself"));
                 Assert.True(fx.Eventually(() => Preview("auto_upload").Contains("txt:" + Base64("uploaded by itself"))));
             }

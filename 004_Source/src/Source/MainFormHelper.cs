@@ -114,6 +114,9 @@ namespace Wexclipper
                     if (data != null)
                     {
                         ClipboardManager.SetClipboardData(data);
+                        // the monitor starts anew from the downloaded data, so automatic upload doesn't send it back
+                        Program.StopClipboardListener();
+                        Program.ActivateClipboardListener();
                     }
                 }
                 catch (NoDataException)
