@@ -46,6 +46,12 @@ namespace Wexclipper.Tests
             File.WriteAllText(files[0], "text from a file");
             Assert.True(ClickInTrayMenu("textToolStripMenuItem"));
             Assert.Equal("text from a file", fx.Ui(() => Clipboard.GetText()));
+
+            // a file that is gone by then gives no text: the clipboard keeps its file list
+            fx.Ui(() => Clipboard.SetFileDropList(files));
+            File.Delete(files[0]);
+            Assert.True(ClickInTrayMenu("textToolStripMenuItem"));
+            Assert.Equal(files[0], Assert.Single(fx.Ui(() => Clipboard.GetFileDropList())));
         }
 
         [Fact]
@@ -58,6 +64,12 @@ namespace Wexclipper.Tests
 
             fx.Ui(() => Clipboard.SetFileDropList(new StringCollection { png }));
             Assert.True(ClickInTrayMenu("imageToolStripMenuItem"));
+            // an image file that another program holds open for reading is read all the same
+            using (new FileStream(png, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                fx.Ui(() => Clipboard.SetFileDropList(new StringCollection { png }));
+                Assert.True(ClickInTrayMenu("imageToolStripMenuItem"));
+            }
             fx.Ui(() => Clipboard.SetFileDropList(new StringCollection { txt }));
             Assert.False(ClickInTrayMenu("imageToolStripMenuItem"));
             fx.Ui(() => Clipboard.SetFileDropList(new StringCollection { png, txt }));

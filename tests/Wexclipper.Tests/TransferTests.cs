@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Windows.Forms;
 using Wexclipper.Connectors;
@@ -57,6 +59,14 @@ namespace Wexclipper.Tests
             });
 
             Assert.Equal("hello download", text);
+
+            // special data comes down in the types that the clipboard's formats come as, and no other type is created
+            Dictionary<string, object> special = new Dictionary<string, object> { { "Special", new MemoryStream(new byte[] { 1, 2 }) }, { "Names", new[] { "a" } } };
+            ConnectorContainer.Connector.PostData(new ClipboardDataPackage { MoreDataList = special }, "download_special", "");
+            Assert.Equal(new byte[] { 1, 2 }, ((MemoryStream)ConnectorContainer.Connector.GetData("download_special", "", true).MoreDataList["Special"]).ToArray());
+            special["Version"] = new Version(1, 0);
+            ConnectorContainer.Connector.PostData(new ClipboardDataPackage { MoreDataList = special }, "download_special", "");
+            Assert.Throws<SerializationException>(() => ConnectorContainer.Connector.GetData("download_special", "", true));
         }
 
         [Fact]

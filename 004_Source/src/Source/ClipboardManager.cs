@@ -95,7 +95,10 @@ namespace Wexclipper
             /* let's first do a hard copy of the bitmap */
             if (Clipboard.ContainsImage())
             {
-                result.Bitmap = new Bitmap(Clipboard.GetImage());
+                using (Image image = Clipboard.GetImage())
+                {
+                    result.Bitmap = new Bitmap(image);
+                }
             }
 
 

@@ -26,7 +26,14 @@ namespace Wexclipper
 
         public ClipboardMonitor()
         {
-            lastContent = ReadContent();
+            try
+            {
+                lastContent = ReadContent();
+            }
+            catch (Exception ex)
+            {
+                Logger.Log("Exception while reading the clipboard for changes.", ex);
+            }
             timer.Interval = 500;
             timer.Tick += timer_Tick;
             timer.Start();
@@ -68,9 +75,10 @@ namespace Wexclipper
             {
                 using (image)
                 using (MemoryStream ms = new MemoryStream())
+                using (MD5 md5 = MD5.Create())
                 {
                     image.Save(ms, ImageFormat.Png);
-                    content += "\0image\0" + DataConverter.ByteArrayToHexString(MD5.Create().ComputeHash(ms.ToArray()));
+                    content += "\0image\0" + DataConverter.ByteArrayToHexString(md5.ComputeHash(ms.ToArray()));
                 }
             }
             return content;

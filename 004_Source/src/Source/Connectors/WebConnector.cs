@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using RenvoTro.Extensions;
@@ -90,7 +91,7 @@ namespace Wexclipper.Connectors
             {
                 using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(parts["more"])))
                 {
-                    data.MoreDataList = (Dictionary<string, object>)new BinaryFormatter().Deserialize(ms);
+                    data.MoreDataList = (Dictionary<string, object>)new BinaryFormatter { Binder = new MoreDataBinder() }.Deserialize(ms);
                 }
             }
             return data;
@@ -179,6 +180,29 @@ namespace Wexclipper.Connectors
         private static string DecodeText(string base64)
         {
             return Encoding.UTF8.GetString(Convert.FromBase64String(base64));
+        }
+
+        /// <summary>
+        /// Lets the "more" part, which anyone with the web clipboard's name and password can upload, bring only the types
+        /// that the clipboard's special formats come as; any other type is refused before it is created.
+        /// </summary>
+        private class MoreDataBinder : SerializationBinder
+        {
+            private static readonly Type[] AllowedTypes =
+            {
+                typeof(Dictionary<string, object>), new Dictionary<string, object>().Comparer.GetType(), typeof(KeyValuePair<string, object>),
+                typeof(KeyValuePair<string, object>[]), typeof(MemoryStream), typeof(string[])
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = AllowedTypes.FirstOrDefault(t => t.FullName == typeName && t.Assembly.FullName == assemblyName);
+                if (type == null)
+                {
+                    throw new SerializationException("Special data of type " + typeName + " is not accepted.");
+                }
+                return type;
+            }
         }
     }
 }

@@ -57,7 +57,7 @@ namespace Wexclipper.Helper
             {
                 using (var temp = new MemoryStream())
                 {
-                    using (var fs = new FileStream(filename, FileMode.Open))
+                    using (var fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
                     {
                         fs.CopyTo(temp);
                         fs.Close();

@@ -549,7 +549,10 @@ namespace Wexclipper
             if (Clipboard.ContainsImage())
             {
                 string tempFilename = Path.Combine(Path.GetTempPath(), LocalizedStrings.Get("pastableFilename")+".png");
-                Clipboard.GetImage().Save(tempFilename, ImageFormat.Png);
+                using (Image image = Clipboard.GetImage())
+                {
+                    image.Save(tempFilename, ImageFormat.Png);
+                }
                 ClipboardManager.SetFilesToFileDropList(new string[] { tempFilename });
                 RefreshPreview(true, false);
             }
@@ -560,7 +563,10 @@ namespace Wexclipper
             if (Clipboard.ContainsImage())
             {
                 string tempFilename = Path.Combine(Path.GetTempPath(), LocalizedStrings.Get("pastableFilename")+".jpg");
-                Clipboard.GetImage().Save(tempFilename, ImageFormat.Jpeg);
+                using (Image image = Clipboard.GetImage())
+                {
+                    image.Save(tempFilename, ImageFormat.Jpeg);
+                }
                 ClipboardManager.SetFilesToFileDropList(new string[] {tempFilename});
                 RefreshPreview(true, false);
             }
@@ -635,7 +641,7 @@ namespace Wexclipper
             {
                 StringCollection list = Clipboard.GetFileDropList();
                 string text = null;
-                if (list.Count == 1 && ClipboardManager.HasClipboardValidFileDropList())
+                if (list.Count == 1 && ClipboardManager.HasClipboardValidFileDropList() && File.Exists(list[0]))
                 {
                     using (StreamReader sr = new StreamReader(list[0]))
                     {
@@ -643,8 +649,12 @@ namespace Wexclipper
                         sr.Close();
                     }
                 }
-                Clipboard.SetText(text, TextDataFormat.Text);
-                Clipboard.SetText(text, TextDataFormat.UnicodeText);
+                // a file that is gone or empty gives no text, and the clipboard takes none
+                if (!string.IsNullOrEmpty(text))
+                {
+                    Clipboard.SetText(text, TextDataFormat.Text);
+                    Clipboard.SetText(text, TextDataFormat.UnicodeText);
+                }
                 RefreshPreview(true, false);
             }
         }
@@ -838,7 +848,7 @@ namespace Wexclipper
                 }
                 else
                 {
-                    text += "~ " + file.Filename + " (?)";
+                    text += "~ " + file.Filename + " (?)" + Environment.NewLine;
                 }
             }
             textBox.Parent = target;

@@ -71,13 +71,15 @@ namespace Wexclipper
         {
             try
             {
-                FileStream fstream = new FileStream(GetSettingsFilePath(), FileMode.Create);
-                DataContractSerializer fm = new DataContractSerializer(typeof(Settings));
-                fm.WriteObject(fstream, this);
-                fstream.Close();
+                using (FileStream fstream = new FileStream(GetSettingsFilePath(), FileMode.Create))
+                {
+                    DataContractSerializer fm = new DataContractSerializer(typeof(Settings));
+                    fm.WriteObject(fstream, this);
+                }
             }
             catch (Exception e)
             {
+                Logger.Log("Exception while saving the settings.", e);
             }
         }
         /// <summary>
@@ -89,10 +91,12 @@ namespace Wexclipper
             {
                 if (File.Exists(GetSettingsFilePath()))
                 {
-                  FileStream fstream = new FileStream(GetSettingsFilePath(), FileMode.Open);
-                  DataContractSerializer fm = new DataContractSerializer(typeof(Settings));
-                  Settings s = (Settings)fm.ReadObject(fstream);
-                  fstream.Close();
+                  Settings s;
+                  using (FileStream fstream = new FileStream(GetSettingsFilePath(), FileMode.Open))
+                  {
+                      DataContractSerializer fm = new DataContractSerializer(typeof(Settings));
+                      s = (Settings)fm.ReadObject(fstream);
+                  }
                   Instance = s;
                   //older versions didn't ever have the shortcutkeys written down, so it can be necessary to really overwrite them here. Also usefull if user has bugged his hotkeys.
                   if (Instance.BandyKey == Keys.None)
