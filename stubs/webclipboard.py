@@ -7,13 +7,18 @@ last upload of each web clipboard name in memory and speaks the protocol of WebC
                       (zip, fpl, png, html, rtf, txt, more: Base64) -> "ok" | "warning <text>" | "error <text>"
   GET  <base>get?wcn=&pw=&more=0|1, GET <base>preview?wcn=&pw=
                       -> "nodata" | "error <text>" | lines "username:", "timestamp:", "<part>:<Base64>"
-  GET  .../vinfo.txt  -> stubs/vinfo.txt, standing in for http://update.example/vinfo.txt
-It answers plain paths and, as an HTTP proxy (http_proxy=http://127.0.0.1:<port>), absolute URIs.
+  GET  .../vinfo.txt  -> stubs/vinfo.txt, standing in for https://update.example/vinfo.txt
+It answers plain paths and, as an HTTP proxy (http_proxy=http://127.0.0.1:<port>), absolute URIs and the
+tunnels (CONNECT) that the program's https addresses take. It ends their TLS with a self-signed certificate
+for those two hosts, made with openssl at --cert if not there yet; `cert-sync --user <cert>` makes Mono trust it.
 """
 import argparse
 import base64
 import os
 import re
+import ssl
+import subprocess
+import tempfile
 import threading
 import time
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -71,7 +76,25 @@ def get(fields, wanted):
         return "\n".join(lines)
 
 
+def tls_context(cert):
+    if not os.path.exists(cert):
+        subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "3650", "-keyout", cert + ".key",
+                        "-out", cert, "-subj", "/CN=WExClipper stand-in",
+                        "-addext", "subjectAltName=DNS:wexclipper.clipboard-service.example,DNS:update.example"],
+                       check=True, capture_output=True)
+    context = ssl.create_default_context(ssl.Purpose.CLIENT_AUTH)
+    context.load_cert_chain(cert, cert + ".key")
+    return context
+
+
 class Handler(BaseHTTPRequestHandler):
+    def do_CONNECT(self):
+        self.send_response(200)
+        self.end_headers()
+        self.wfile.flush()
+        Handler(self.server.tls.wrap_socket(self.connection, server_side=True), self.client_address, self.server)
+        self.close_connection = True
+
     def answer(self, text, status=200):
         body = text.encode("utf-8")
         self.send_response(status)
@@ -106,6 +129,10 @@ if __name__ == "__main__":
     parser = argparse.ArgumentParser(description=__doc__.splitlines()[0])
     parser.add_argument("--port", type=int, default=8080)
     parser.add_argument("--max-part-bytes", type=int, default=max_part_bytes)
+    parser.add_argument("--cert", default=os.path.join(tempfile.gettempdir(), "wexclipper-standin.pem"))
     args = parser.parse_args()
     max_part_bytes = args.max_part_bytes
-    ThreadingHTTPServer(("127.0.0.1", args.port), Handler).serve_forever()
+    tls = tls_context(args.cert)
+    server = ThreadingHTTPServer(("127.0.0.1", args.port), Handler)
+    server.tls = tls
+    server.serve_forever()

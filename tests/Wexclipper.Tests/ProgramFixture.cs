@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Wexclipper.Connectors;
@@ -21,16 +22,23 @@ namespace Wexclipper.Tests
 
         internal MainForm Form;
         internal readonly string ServiceUri;
+        /// <summary>The stand-in's log: a line a request, such as the CONNECT of a tunnel to an https address.</summary>
+        internal readonly StringBuilder ServiceLog = new StringBuilder();
         private readonly Process service;
 
         public ProgramFixture()
         {
             int port = FreePort();
             ServiceUri = "http://127.0.0.1:" + port + "/";
-            service = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(RepoRoot(), "stubs", "webclipboard.py") +
-                                                                   "\" --port " + port + " --max-part-bytes " + MaxPartBytes) { UseShellExecute = false, RedirectStandardError = true });
+            string cert = Path.Combine(Path.GetTempPath(), "wexclipper_test_standin_" + port + ".pem");
+            service = new Process { StartInfo = new ProcessStartInfo("python3", "\"" + Path.Combine(RepoRoot(), "stubs", "webclipboard.py") + "\" --port " + port +
+                                                                     " --max-part-bytes " + MaxPartBytes + " --cert \"" + cert + "\"") { UseShellExecute = false, RedirectStandardError = true } };
+            service.ErrorDataReceived += (s, e) => { lock (ServiceLog) ServiceLog.AppendLine(e.Data); };
+            service.Start();
             service.BeginErrorReadLine();
             WaitForPort(port);
+            // the tests run under a HOME of their own, whose Mono trust store takes the stand-in's certificate, as a user's would
+            Process.Start(new ProcessStartInfo("cert-sync", "--quiet --user \"" + cert + "\"") { UseShellExecute = false }).WaitForExit();
             Logger.UseLogging = true;
 
             ManualResetEvent loaded = new ManualResetEvent(false);

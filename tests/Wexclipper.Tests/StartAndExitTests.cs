@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -27,9 +28,10 @@ namespace Wexclipper.Tests
             typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
         }
 
-        /// <summary>Starts the program and waits until its main form has loaded.</summary>
-        public void Start(params string[] args)
+        /// <summary>Starts the program, its fixed addresses pointed at the stand-in as http_proxy does, and waits until its main form has loaded.</summary>
+        public void Start(string proxy, params string[] args)
         {
+            WebRequest.DefaultWebProxy = new WebProxy(proxy);
             main = new Thread(() => Main(args));
             main.IsBackground = true;
             main.SetApartmentState(ApartmentState.STA);
@@ -100,7 +102,7 @@ namespace Wexclipper.Tests
             fx.Ui(() => Clipboard.SetText("clipboard at start"));
             AppDomain domain = AppDomain.CreateDomain("wexclipper", null, AppDomain.CurrentDomain.SetupInformation);
             ProgramRunner runner = (ProgramRunner)domain.CreateInstanceAndUnwrap(typeof(ProgramRunner).Assembly.FullName, typeof(ProgramRunner).FullName);
-            runner.Start("-log");
+            runner.Start(fx.ServiceUri, "-log");
             test(runner);
         }
 
@@ -123,6 +125,8 @@ namespace Wexclipper.Tests
                 string tempFile = runner.CreateTempFile();
 
                 Assert.False(runner.OpenAndCloseWindow());
+                // the window's web preview asked the web clipboard service through a TLS tunnel
+                Assert.True(fx.Eventually(() => fx.ServiceLog.ToString().Contains("CONNECT wexclipper.clipboard-service.example:443")));
                 Assert.True(File.Exists(tempFile));
                 Assert.True(runner.Exit());
                 Assert.False(runner.IsTrayIconShown());

@@ -45,8 +45,11 @@ namespace Wexclipper.Tests
             Assert.True(info.IsUpdateAvailable);
             Assert.Equal(new Version(1, 1, 0, 0), info.OnlineVersion);
             Assert.Equal(new DateTime(2026, 12, 1, 12, 0, 0), info.UpdateTime);
-            Assert.Equal("http://update.example/de/wexclipper", info.ProductPageUri.AbsoluteUri);
+            Assert.Equal("https://update.example/de/wexclipper", info.ProductPageUri.AbsoluteUri);
             Assert.Null(info.DownloadUriX64);
+            // the version file came through a TLS tunnel, not as plain HTTP
+            Assert.Contains("CONNECT update.example:443", fx.ServiceLog.ToString());
+            Assert.DoesNotContain("GET http://update.example", fx.ServiceLog.ToString());
         }
 
         [Fact]

@@ -8,7 +8,7 @@ namespace RenvoTro.Update
 {
     public static class Update
     {
-        private const string VersionInfoFile = "http://update.example/vinfo.txt";
+        private const string VersionInfoFile = "https://update.example/vinfo.txt";
 
         public static UpdateInfo CheckForUpdate(string productId, string langId, Version currentVersion = null)
         {

@@ -36,7 +36,7 @@ namespace Wexclipper
             ConnectorContainer.Connector = new WebConnector();
             ConnectorContainer.Connector.SetConnectionUri(new List<string>(args).Contains("-uselocal")
                                                               ? new Uri("http://localhost/clipboard-service.example/wexclipper/")
-                                                              : new Uri("http://wexclipper.clipboard-service.example/"));
+                                                              : new Uri("https://wexclipper.clipboard-service.example/"));
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
