@@ -22,8 +22,7 @@ namespace Wexclipper.Tests
 
         internal MainForm Form;
         internal readonly string ServiceUri;
-        /// <summary>The stand-in's log: a line a request, such as the CONNECT of a tunnel to an https address.</summary>
-        internal readonly StringBuilder ServiceLog = new StringBuilder();
+        private readonly StringBuilder serviceLog = new StringBuilder();
         private readonly Process service;
 
         public ProgramFixture()
@@ -33,7 +32,7 @@ namespace Wexclipper.Tests
             string cert = Path.Combine(Path.GetTempPath(), "wexclipper_test_standin_" + port + ".pem");
             service = new Process { StartInfo = new ProcessStartInfo("python3", "\"" + Path.Combine(RepoRoot(), "stubs", "webclipboard.py") + "\" --port " + port +
                                                                      " --max-part-bytes " + MaxPartBytes + " --cert \"" + cert + "\"") { UseShellExecute = false, RedirectStandardError = true } };
-            service.ErrorDataReceived += (s, e) => { lock (ServiceLog) ServiceLog.AppendLine(e.Data); };
+            service.ErrorDataReceived += (s, e) => { lock (serviceLog) serviceLog.AppendLine(e.Data); };
             service.Start();
             service.BeginErrorReadLine();
             WaitForPort(port);
@@ -68,6 +67,12 @@ namespace Wexclipper.Tests
                 Get<TextBox>("webClipboardTextBox").Text = name;
                 Get<TextBox>("textBoxPw").Text = pw;
             });
+        }
+
+        /// <summary>The stand-in's log so far: a line a request, such as the CONNECT of a tunnel to an https address.</summary>
+        public string ServiceLog
+        {
+            get { lock (serviceLog) return serviceLog.ToString(); }
         }
 
         /// <summary>Runs the action on the program's UI thread.</summary>

@@ -126,7 +126,7 @@ namespace Wexclipper.Tests
 
                 Assert.False(runner.OpenAndCloseWindow());
                 // the window's web preview asked the web clipboard service through a TLS tunnel
-                Assert.True(fx.Eventually(() => fx.ServiceLog.ToString().Contains("CONNECT wexclipper.clipboard-service.example:443")));
+                Assert.True(fx.Eventually(() => fx.ServiceLog.Contains("CONNECT wexclipper.clipboard-service.example:443")));
                 Assert.True(File.Exists(tempFile));
                 Assert.True(runner.Exit());
                 Assert.False(runner.IsTrayIconShown());

@@ -48,8 +48,8 @@ namespace Wexclipper.Tests
             Assert.Equal("https://update.example/de/wexclipper", info.ProductPageUri.AbsoluteUri);
             Assert.Null(info.DownloadUriX64);
             // the version file came through a TLS tunnel, not as plain HTTP
-            Assert.Contains("CONNECT update.example:443", fx.ServiceLog.ToString());
-            Assert.DoesNotContain("GET http://update.example", fx.ServiceLog.ToString());
+            Assert.Contains("CONNECT update.example:443", fx.ServiceLog);
+            Assert.DoesNotContain("GET http://update.example", fx.ServiceLog);
         }
 
         [Fact]
