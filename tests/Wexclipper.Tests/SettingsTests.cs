@@ -91,7 +91,7 @@ namespace Wexclipper.Tests
         [Fact]
         public void EveryKeyTheSourcesReadHasBothLanguages()
         {
-            string[] keys = Directory.GetFiles(Path.Combine(ProgramFixture.RepoRoot(), "004_Source"), "*.cs", SearchOption.AllDirectories)
+            string[] keys = Directory.GetFiles(Path.Combine(ProgramFixture.RepoRoot(), "src", "Wexclipper"), "*.cs", SearchOption.AllDirectories)
                 .SelectMany(f => Regex.Matches(File.ReadAllText(f), "LocalizedStrings\\.Get\\(\"([^\"]+)\"\\)").Cast<Match>())
                 .Select(m => m.Groups[1].Value).Distinct().ToArray();
 
