@@ -192,7 +192,7 @@ namespace Wexclipper
             FormLoaded = true;
         }
 
-        private void toolStripTextBox1_Click(object sender, EventArgs e)
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             MainFormHelper.Exit();
         }
