@@ -74,7 +74,6 @@ namespace Wexclipper.Helper
 
         internal static string CreateHashFromData(ClipboardDataPackage data)
         {
-            MD5CryptoServiceProvider md5Provider = new MD5CryptoServiceProvider();
             List<byte> resultList = new List<byte>();
 
             if (data.Bitmap != null)
